@@ -79,7 +79,7 @@ namespace Lanlevia.Insidenet.QuickLink
         /// </summary>
         public DataSet ItemSource
         {
-            set { itemSource = value; }
+            set { itemSource = value; GetItemsFromDataSet(); }
             get { return itemSource; }
         }
 
@@ -112,11 +112,17 @@ namespace Lanlevia.Insidenet.QuickLink
         {
             // The method reads only the first table. A DataSet with no tables throws
             // IndexOutOfRangeException here.
+            this.Items = new List<RssItem>();
             foreach (DataRow dr in this.ItemSource.Tables[0].Rows)
             {
                 RssItem ri = new RssItem();
+                ri.Title = dr["Title"].ToString();
+                ri.Url = dr["Url"].ToString();
+                ri.Description = dr["Description"].ToString();
+                ri.PublicationDate = dr["PublicationDate"].ToString();
+                ri.Author = dr["Author"].ToString();
 
-
+                this.Items.Add(ri);
             }
         }
 

@@ -13,6 +13,23 @@ namespace QuickLink.Tests
     {
         internal static readonly string SampleFeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rss.xml");
 
+        private static Rss PublishAndRead(Rss rss)
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                using (rss.OutputStream = File.Create(path))
+                {
+                    Rss.PublishRss(rss);
+                }
+                return Rss.GetRss(new Uri(path).AbsoluteUri);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         private static void AssertItem(RssItem item, string title, string author, string url, string description, string date)
         {
             Assert.Equal(new[] { title, author, url, description, date },
@@ -43,6 +60,42 @@ namespace QuickLink.Tests
             closed.Stop();
 
             Assert.Null(Rss.GetRss("http://127.0.0.1:" + port + "/rss.aspx").Items);
+        }
+
+        [Fact]
+        public void PublishRssWritesChannelAndItemsThatGetRssReadsBack()
+        {
+            RssItem first = new RssItem { Title = "One", Author = "a", Url = "http://blog.example/1", Description = "first", PublicationDate = "2008-01-01" };
+            RssItem second = new RssItem { Title = "Two", Author = "b", Url = "http://blog.example/2", Description = "second", PublicationDate = "2008-01-02" };
+            Rss rss = new Rss { RssTitle = "T", PublisherUrl = "http://blog.example/", Description = "D", Copyright = "C", Generator = "G" };
+            rss.Items = new List<RssItem> { first, second };
+
+            Rss read = PublishAndRead(rss);
+
+            Assert.Equal(new[] { "T", "http://blog.example/", "D" }, new[] { read.RssTitle, read.PublisherUrl, read.Description });
+            Assert.Equal(2, read.Items.Count);
+            AssertItem(read.Items[0], "One", "a", "http://blog.example/1", "first", "2008-01-01");
+            AssertItem(read.Items[1], "Two", "b", "http://blog.example/2", "second", "2008-01-02");
+        }
+
+        [Fact]
+        public void PublishRssWritesOneItemPerRowOfItemSource()
+        {
+            DataTable table = new DataTable();
+            foreach (string column in new[] { "Title", "Url", "Description", "PublicationDate", "Author" })
+            {
+                table.Columns.Add(column);
+            }
+            table.Rows.Add("One", "http://blog.example/1", "first", "2008-01-01", "a");
+            table.Rows.Add("Two", "http://blog.example/2", "second", "2008-01-02", "b");
+            DataSet data = new DataSet();
+            data.Tables.Add(table);
+
+            Rss read = PublishAndRead(new Rss { RssTitle = "T", PublisherUrl = "http://blog.example/", Description = "D", ItemSource = data });
+
+            Assert.Equal(2, read.Items.Count);
+            AssertItem(read.Items[0], "One", "a", "http://blog.example/1", "first", "2008-01-01");
+            AssertItem(read.Items[1], "Two", "b", "http://blog.example/2", "second", "2008-01-02");
         }
     }
 }
