@@ -238,14 +238,13 @@ namespace Lanlevia.Insidenet.QuickLink
 						foreach (XmlNode node in doc.SelectNodes("rss/channel/item"))
 						{
 							RssItem item = new RssItem();
-							// Each item must have all five child elements, or the same
-							// NullReferenceException escapes. An item with no author, for example,
-							// ends the whole load.
-							item.Title = node.SelectSingleNode("title").InnerText;
-							item.Author = node.SelectSingleNode("author").InnerText;
-							item.Url = node.SelectSingleNode("link").InnerText;
-							item.Description = node.SelectSingleNode("description").InnerText;
-							item.PublicationDate = node.SelectSingleNode("pubDate").InnerText;
+							// Every child element of an item is optional in RSS 2.0, so a missing
+							// one leaves its property null instead of ending the whole load.
+							item.Title = node.SelectSingleNode("title")?.InnerText;
+							item.Author = node.SelectSingleNode("author")?.InnerText;
+							item.Url = node.SelectSingleNode("link")?.InnerText;
+							item.Description = node.SelectSingleNode("description")?.InnerText;
+							item.PublicationDate = node.SelectSingleNode("pubDate")?.InnerText;
 
 							r.Items.Add(item);
 						}

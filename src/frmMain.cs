@@ -53,11 +53,14 @@ namespace Lanlevia.Insidenet.QuickLink
             try
             {
                 // When the download fails, GetRss returns an Rss whose Items is still null, so the
-                // Items[0] read on the next line raises the NullReferenceException caught below.
+                // Items.Count read below raises the NullReferenceException that the catch handles.
                 Rss instance = Rss.GetRss(uri.ToString());
-                // Items[0] is the newest post only if the feed lists posts newest first. An empty
-                // item list throws ArgumentOutOfRangeException here, and the catch below does not
-                // handle it.
+                // A feed with no items has no post to show, so the form keeps its default text.
+                if (instance.Items.Count == 0)
+                {
+                    return;
+                }
+                // Items[0] is the newest post only if the feed lists posts newest first.
                 currentItem = instance.Items[0];
 
                 //讲rss feed内容设置到控件里

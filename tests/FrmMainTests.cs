@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Lanlevia.Insidenet.QuickLink;
@@ -13,36 +14,46 @@ namespace QuickLink.Tests
 {
     public class FrmMainTests
     {
-        /// <summary>Serves the sample feed from the blog stand-in on a free loopback port.</summary>
-        private static int StartBlogStub()
+        /// <summary>Shows the window with its feed served by the blog stand-in on a free loopback port.</summary>
+        private static frmMain ShowWithFeed(byte[] feed)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            byte[] feed = File.ReadAllBytes(RssTests.SampleFeed);
             new Thread(() => BlogStub.Program.Serve(listener, feed)) { IsBackground = true }.Start();
-            return ((IPEndPoint)listener.LocalEndpoint).Port;
+            IWebProxy saved = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            try
+            {
+                frmMain form = new frmMain();
+                form.Show();
+                return form;
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = saved;
+            }
         }
 
         [Fact]
         public void LoadShowsNewestPostAndExitClosesTheWindow()
         {
-            IWebProxy saved = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", StartBlogStub());
-            try
+            using (frmMain form = ShowWithFeed(File.ReadAllBytes(RssTests.SampleFeed)))
             {
-                using (frmMain form = new frmMain())
-                {
-                    form.Show();
-                    Assert.Equal("Errata for chapter 3", form.Controls["lnkLanleviaCenter"].Text);
-                    Assert.Equal("Two corrections to the code in chapter 3.", form.Controls["txtDesription"].Text);
+                Assert.Equal("Errata for chapter 3", form.Controls["lnkLanleviaCenter"].Text);
+                Assert.Equal("Two corrections to the code in chapter 3.", form.Controls["txtDesription"].Text);
 
-                    ((Button)form.Controls["btnExit"]).PerformClick();
-                    Assert.True(form.IsDisposed);
-                }
+                ((Button)form.Controls["btnExit"]).PerformClick();
+                Assert.True(form.IsDisposed);
             }
-            finally
+        }
+
+        [Fact]
+        public void LoadKeepsTheDefaultTextWhenTheFeedHasNoItems()
+        {
+            byte[] feed = Encoding.UTF8.GetBytes("<rss version=\"2.0\"><channel><title>T</title><link>http://blog.example/</link><description>D</description></channel></rss>");
+            using (frmMain form = ShowWithFeed(feed))
             {
-                WebRequest.DefaultWebProxy = saved;
+                Assert.Equal("Anytao数据访问中心", form.Controls["lnkLanleviaCenter"].Text);
             }
         }
     }

@@ -52,6 +52,22 @@ namespace QuickLink.Tests
         }
 
         [Fact]
+        public void GetRssLeavesTheElementsThatAnItemOmitsNull()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(path, "<rss version=\"2.0\"><channel><title>T</title><link>http://blog.example/</link>"
+                    + "<description>D</description><item><title>One</title></item></channel></rss>");
+                AssertItem(Rss.GetRss(new Uri(path).AbsoluteUri).Items[0], "One", null, null, null, null);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void GetRssLeavesItemsNullWhenNothingListens()
         {
             TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
