@@ -82,16 +82,15 @@ namespace Lanlevia.Insidenet.QuickLink
             ToLink(uri);
         }
 
-        private void btnSource_Click(object sender, EventArgs e)
+        private void btnExample_Click(object sender, EventArgs e)
         {
             ToLink("http://blog.example/archive/2008/04/09/insidenet_example.html");
         }
 
         /// <summary>
-        /// The designer wires btnSource to this handler, which opens the source download. The
-        /// handler named btnSource_Click is wired to btnExample.
+        /// The designer wires btnSource to this handler, which opens the source download.
         /// </summary>
-        private void btnSource_Click_1(object sender, EventArgs e)
+        private void btnSource_Click(object sender, EventArgs e)
         {
             ToLink("http://blog.example/Files/InsideDotNet_src.rar");
         }
@@ -241,7 +240,7 @@ namespace Lanlevia.Insidenet.QuickLink
 			this.btnExample.TabIndex = 6;
 			this.btnExample.Text = "样章下载";
 			this.btnExample.UseVisualStyleBackColor = true;
-			this.btnExample.Click += new System.EventHandler(this.btnSource_Click);
+			this.btnExample.Click += new System.EventHandler(this.btnExample_Click);
 			// 
 			// btnSource
 			// 
@@ -251,7 +250,7 @@ namespace Lanlevia.Insidenet.QuickLink
 			this.btnSource.TabIndex = 7;
 			this.btnSource.Text = "源代码下载";
 			this.btnSource.UseVisualStyleBackColor = true;
-			this.btnSource.Click += new System.EventHandler(this.btnSource_Click_1);
+			this.btnSource.Click += new System.EventHandler(this.btnSource_Click);
 			// 
 			// btnErrorSupport
 			// 
