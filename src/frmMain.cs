@@ -43,18 +43,16 @@ namespace Lanlevia.Insidenet.QuickLink
 
 		private void lnklblUrl_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-            ToLink(this.lnklblUrl.Text.ToString());
+            ToLink(this.lnklblUrl.Text);
 		}
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            Uri uri = new Uri("http://blog.example/rss.aspx");
-            
             try
             {
                 // When the download fails, GetRss returns an Rss whose Items is still null, so the
                 // Items.Count read below raises the NullReferenceException that the catch handles.
-                Rss instance = Rss.GetRss(uri.ToString());
+                Rss instance = Rss.GetRss("http://blog.example/rss.aspx");
                 // A feed with no items has no post to show, so the form keeps its default text.
                 if (instance.Items.Count == 0)
                 {
@@ -78,8 +76,7 @@ namespace Lanlevia.Insidenet.QuickLink
         {
             // Until the feed loads, currentItem is the empty RssItem from the field initializer,
             // so Url is null here.
-            string uri = this.currentItem.Url;
-            ToLink(uri);
+            ToLink(this.currentItem.Url);
         }
 
         private void btnExample_Click(object sender, EventArgs e)
